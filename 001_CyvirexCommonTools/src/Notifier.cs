@@ -290,7 +290,7 @@ namespace Cyvirex.Common.Tools
                     case Configuration.XmlValidationMessage.MessageType.Warning:
                         LogWarning(validationMessage.Message);
                         break;
-                    case Configuration.XmlValidationMessage.MessageType.Information:
+                    case Configuration.XmlValidationMessage.MessageType.Info:
                         LogInfo(validationMessage.Message);
                         break;
                 }

@@ -216,9 +216,8 @@ namespace Cyvirex.Configuration
             if (!File.Exists(_pathToLocalConfig))
             {
                 // cancel application runtime
-                XmlValidationData.Add(XmlValidationMessage.MessageType.Error, StringDefinitions.GlobalConfig);
-                // Null tells Initialize to stop; the error text reused here is the one for the
-                // global config.
+                XmlValidationData.Add(XmlValidationMessage.MessageType.Error, StringDefinitions.LocalConfig);
+                // Null tells Initialize to stop.
                 return null;
             }
 
@@ -286,7 +285,7 @@ namespace Cyvirex.Configuration
             catch (Exception exception)
             {
                 XmlValidationData.Add(XmlValidationMessage.MessageType.Error,
-                    string.Format(StringDefinitions.GlobalConfig, exception.Message));
+                    string.Format(StringDefinitions.ReadGlobalConfig, exception.Message));
                 return null;
             }
         }
@@ -394,7 +393,7 @@ namespace Cyvirex.Configuration
             var resource = Assembly.GetExecutingAssembly().GetManifestResourceStream(schemaName);
             if (resource == null)
             {
-                XmlValidationData.Add(XmlValidationMessage.MessageType.Error, StringDefinitions.LocalConfig);
+                XmlValidationData.Add(XmlValidationMessage.MessageType.Error, StringDefinitions.LocalScheme);
                 return false;
             }
 

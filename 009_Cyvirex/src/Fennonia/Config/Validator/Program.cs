@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Xml;
 
+using Cyvirex.Application.Framework;
+using Cyvirex.Application.Localization;
 using Cyvirex.Config.Validator.Properties;
 
 namespace Fennonia.Config.Validator
@@ -10,6 +12,8 @@ namespace Fennonia.Config.Validator
     {
         static int Main(string[] args)
         {
+            // The validation messages are ResourceStrings, which need a localization manager.
+            ServiceProvider.RegisterService(typeof(ILocalizationManager), new LocalizationManager());
             try
             {
                 if (!CheckArgs(args))
