@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Security.Principal;
 using Cyvirex.Application.Framework;
 using Cyvirex.Application.Localization;
 using Cyvirex.Configuration;
@@ -18,8 +17,7 @@ namespace Cyvirex.Tests
     {
         private readonly TestData _data = new TestData();
 
-        private string UserCopy => Path.Combine(Path.GetDirectoryName(_data.SharedLocalConfig), Var.UserConfigsFolderName,
-            WindowsIdentity.GetCurrent().Name, Var.LocalConfigName);
+        private string UserCopy => _data.UserCopy;
 
         [Fact]
         public void Initialize_copies_the_local_config_per_user_and_reads_the_global_config_it_names()

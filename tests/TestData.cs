@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Security.Principal;
 using Cyvirex.Application.Framework;
 using Cyvirex.Application.Localization;
+using Cyvirex.Common.Tools;
 using Cyvirex.Configuration;
+using Eplan.EplApi.Base;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,6 +27,8 @@ namespace Cyvirex.Tests
         public string SharedLocalConfig => CheckConfigurationFolder.GetPathToLocalConfig(DataFolder);
         public string GlobalConfigPath => Path.Combine(GlobalFolder, Var.GlobalConfigName);
         public string TranslationsPath => CheckConfigurationFolder.GetPathToTranslationsFile(DataFolder);
+        public string UserCopy => Path.Combine(Path.GetDirectoryName(SharedLocalConfig), Var.UserConfigsFolderName,
+            WindowsIdentity.GetCurrent().Name, Var.LocalConfigName);
 
         public const string GlobalXml = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <GlobalConfig xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"">
@@ -82,7 +87,25 @@ namespace Cyvirex.Tests
         public void ResetServices()
         {
             typeof(ServiceProvider).GetField("_services", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(Notifier).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Notifier.Release();
             ServiceProvider.RegisterService(typeof(ILocalizationManager), new LocalizationManager(DataFolder));
+        }
+
+        /// <summary>
+        /// The add-on as EPLAN knows it: the add-on setting names a file in a folder whose
+        /// app.config gives this data folder.
+        /// </summary>
+        public string InstallAddOn()
+        {
+            var addOnFolder = Path.Combine(Root, "addon");
+            Directory.CreateDirectory(addOnFolder);
+            File.WriteAllText(Path.Combine(addOnFolder, "app.config"), "<configuration><ConfigurationFolder>" + DataFolder + "</ConfigurationFolder></configuration>");
+            var settings = Path.Combine(Root, "settings.xml");
+            File.WriteAllText(settings, "<Settings><CAT name=\"STATION\"><MOD name=\"AF\"><LEV1 name=\"ApiModules\"><Setting name=\"M-Print® PRO_eCAD\"><Val>"
+                + Path.Combine(addOnFolder, "Eplan.EplAddin.RenroDex.dll") + "</Val></Setting></LEV1></MOD></CAT></Settings>");
+            new Settings().ReadSettings(settings);
+            return addOnFolder;
         }
 
         public static List<string> Errors(IConfigManager configManager)

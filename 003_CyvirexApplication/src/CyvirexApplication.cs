@@ -198,7 +198,7 @@ namespace Cyvirex.Application
                 filesToProceed.Add(item, exportedFileName);
             }
             _eplanCyvirexAddIn.Progress(beginPart: 0, actionText: "", endPart: true, dispose: true);
-            if (_configManager.LocalConfig.LastUsedExportMode == ExportOptions.SaveFile)
+            if (_configManager.LocalConfig.LastUsedExportMode == ExportOptions.SaveExportFile)
             {
                 SaveExportFile(filesToProceed);
             }
@@ -234,8 +234,8 @@ namespace Cyvirex.Application
                 labelingFile = @"%~dp0" + Path.GetFileName(labelingFile);
                 scriptFile = @"%~dp0" + Path.GetFileName(scriptFile);
             }
-            // The -p flag is added only in ShowPreview mode. SaveFile and other modes add nothing.
-            string preview = exportOptions == ExportOptions.ShowPreview ? "-p" : "";
+            // The -p flag is added only in OpenExportFile mode. The other modes add nothing.
+            string preview = exportOptions == ExportOptions.OpenExportFile ? "-p" : "";
             string parameters = string.Format(@" ""{0}"" {1} -ImportFilter:""{2}"" ", labelingFile, preview, scriptFile);
 
            return parameters;
@@ -449,7 +449,7 @@ namespace Cyvirex.Application
                     _notifier.LogInfo(string.Format(StringDefinitions.LogSaveExportFile, scriptFilePath));
 
                     // Relative paths are used because the files are copied next to the batch file.
-                    string parameters = GetMPrintProParameters(item.Value, item.Key.ImportScript, ExportOptions.SaveFile, true );
+                    string parameters = GetMPrintProParameters(item.Value, item.Key.ImportScript, ExportOptions.SaveExportFile, true );
                     string batchFilePath = Path.Combine(currentRelationFolder, batchNameWithExtension);
                     using (var outputFile = new StreamWriter(batchFilePath))
                     {
@@ -554,6 +554,7 @@ namespace Cyvirex.Application
         {
            LocalConfig localConfig = _configManager.ReadLocalConfig();
             localConfig.MultipleExport = _relationsView.GetMultipleExport();
+            localConfig.MultipleExportSpecified = true;
             _configManager.WriteLocalConfig(localConfig);
             var globalXmlTreeStructure = _configManager.ReadGlobalConfig().ListOfRelations;
             var guiXmlTreeStructure = _relationsView.Data;

@@ -16,8 +16,8 @@ namespace Cyvirex.Configuration
         public bool MultipleExport { get; set; }
 
         /// <summary>
-        /// XmlSerializer convention: when false, MultipleExport is treated as absent, and it is
-        /// never set by deserialization here since it is ignored.
+        /// XmlSerializer convention: when false, MultipleExport is treated as absent and not
+        /// written; reading a file that has the element sets it.
         /// </summary>
         [XmlIgnore]
         public bool MultipleExportSpecified { get; set; }

@@ -127,6 +127,8 @@ namespace Cyvirex.Application.Localization
 
         public static ResourceString GuiNewButtonLabel = new ResourceString("cyvirex.gui.new.button.label", "New Relation");
 
+        public static ResourceString GuiNewGroupButtonLabel = new ResourceString("cyvirex.gui.new.group.button.label", "New Group");
+
         public static ResourceString GuiCancelButtonLabel = new ResourceString("cyvirex.gui.cancel.button.label", "Cancel");
 
         public static ResourceString GuiFilterClearButtonLabel = new ResourceString("cyvirex.gui.clear.button.label", "Clear");
