@@ -4,6 +4,11 @@
 # calls take that as one folder name and others (XML loaded by path) as two folders, so the files
 # live in Eplan/M-Print_PRO_eCAD and a link named Eplan\M-Print_PRO_eCAD points there.
 # A file already there is kept when it is newer, so what the programs wrote survives a rebuild.
+if [ "$1" = --icon ]; then
+  # lay-data.sh --icon ICON OUTDIR: the add-in's ribbon icon, named as the add-in names it.
+  cp -u "$2" "$3/\\resources\\MPrint_icon.svg"
+  exit 0
+fi
 mkdir -p "$1/Eplan/M-Print_PRO_eCAD/2026.0/$2"
 [ -e "$1/Eplan\\M-Print_PRO_eCAD" ] || ln -s Eplan/M-Print_PRO_eCAD "$1/Eplan\\M-Print_PRO_eCAD"
 target="$1/Eplan/M-Print_PRO_eCAD/2026.0/$2"

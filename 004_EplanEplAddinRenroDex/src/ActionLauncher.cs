@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Eplan.EplAddin.RenroDex;
-using Eplan.EplAddin.RenroDex.GUI;
 using Eplan.EplApi.EServices;
 using Eplan.EplApi.HEServices;
 using Cyvirex.Application;
