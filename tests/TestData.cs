@@ -27,6 +27,11 @@ namespace Cyvirex.Tests
         public string SharedLocalConfig => CheckConfigurationFolder.GetPathToLocalConfig(DataFolder);
         public string GlobalConfigPath => Path.Combine(GlobalFolder, Var.GlobalConfigName);
         public string TranslationsPath => CheckConfigurationFolder.GetPathToTranslationsFile(DataFolder);
+        /// <summary>
+        /// The example host's labelling schemes and import scripts.
+        /// </summary>
+        public static readonly string Example = Path.Combine(ValidatorTests.SourceRoot(), "stubs", "EplanHost", "example");
+
         public string UserCopy => Path.Combine(Path.GetDirectoryName(SharedLocalConfig), Var.UserConfigsFolderName,
             WindowsIdentity.GetCurrent().Name, Var.LocalConfigName);
 
@@ -103,7 +108,9 @@ namespace Cyvirex.Tests
             File.WriteAllText(Path.Combine(addOnFolder, "app.config"), "<configuration><ConfigurationFolder>" + DataFolder + "</ConfigurationFolder></configuration>");
             var settings = Path.Combine(Root, "settings.xml");
             File.WriteAllText(settings, "<Settings><CAT name=\"STATION\"><MOD name=\"AF\"><LEV1 name=\"ApiModules\"><Setting name=\"M-Print® PRO_eCAD\"><Val>"
-                + Path.Combine(addOnFolder, "Eplan.EplAddin.RenroDex.dll") + "</Val></Setting></LEV1></MOD></CAT></Settings>");
+                + Path.Combine(addOnFolder, "Eplan.EplAddin.RenroDex.dll") + "</Val></Setting></LEV1></MOD></CAT>"
+                + "<CAT name=\"USER\"><MOD name=\"SYSTEM\"><LEV1 name=\"GUI\"><Setting name=\"LANGUAGE\"><Val>en_US</Val></Setting></LEV1></MOD>"
+                + "<MOD name=\"PathMap\"><LEV1 name=\"Variables\"><Setting name=\"EXAMPLE\"><Val>" + Example + "</Val></Setting></LEV1></MOD></CAT></Settings>");
             new Settings().ReadSettings(settings);
             return addOnFolder;
         }
