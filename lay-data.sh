@@ -10,7 +10,8 @@ if [ "$1" = --icon ]; then
   exit 0
 fi
 mkdir -p "$1/Eplan/M-Print_PRO_eCAD/2026.0/$2"
-[ -e "$1/Eplan\\M-Print_PRO_eCAD" ] || ln -s Eplan/M-Print_PRO_eCAD "$1/Eplan\\M-Print_PRO_eCAD"
+# Builds of several parts may lay data at once: a link another one made first is fine.
+[ -L "$1/Eplan\\M-Print_PRO_eCAD" ] || ln -sfn Eplan/M-Print_PRO_eCAD "$1/Eplan\\M-Print_PRO_eCAD" 2>/dev/null || true
 target="$1/Eplan/M-Print_PRO_eCAD/2026.0/$2"
 shift 2
 for f in "$@"; do

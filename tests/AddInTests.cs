@@ -315,6 +315,32 @@ namespace Cyvirex.Tests
             }, File.ReadAllLines(Path.Combine(folder, "Rel C", "Export_Rel C.bat")));
         }
 
+        [Fact]
+        public void Export_with_multiple_export_writes_the_relation_folders_into_the_picked_folder()
+        {
+            File.WriteAllText(_data.SharedLocalConfig, File.ReadAllText(_data.SharedLocalConfig).Replace("PrintExportFile", "SaveExportFile"));
+            StartAddIn();
+            var picked = Path.Combine(_data.Root, "picked");
+            Directory.CreateDirectory(picked);
+            using (new Gui().On<RelationsView>(view =>
+            {
+                EditorTests.Control<CheckBox>(view, "chkMultipleExport").Checked = true;
+                EditorTests.Click(view, "btnExport");
+                view.Close();
+            }).On<ExportOptionsView>(options => EditorTests.Click(options, "btnOk")).OnDialog<FolderBrowserDialog>((dialog, form) =>
+            {
+                dialog.SelectedPath = picked;
+                Gui.Field<Button>(dialog, "okButton").PerformClick();
+            }))
+            {
+                new MppInterfaceAction().Execute(new ActionCallingContext());
+            }
+
+            Assert.Equal(new[] { "Rel A" }, Directory.GetDirectories(picked).Select(Path.GetFileName));
+            Assert.Equal(new[] { "Export_Rel A.bat", "Rel A_Terminals.csv", "Terminals.mis" }, Directory.GetFiles(Path.Combine(picked, "Rel A")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Contains("info: " + StringDefinitions.ExportedFilesSaveInTitle + ": " + StringDefinitions.ExportedFilesSaveInMessage.Format(picked), _notifier.Shown);
+        }
+
         public void Dispose() => _data.Dispose();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace Cyvirex.Gui
@@ -23,7 +24,7 @@ namespace Cyvirex.Gui
         using (var dialog = new FolderBrowserDialog())
         {
           dialog.Description = Application.Localization.StringDefinitions.GuiFolderBrowserExportFileDescription;
-          dialog.SelectedPath = InputPath ?? string.Empty;
+          dialog.SelectedPath = string.IsNullOrEmpty(InputPath) ? string.Empty : Path.GetFullPath(InputPath);
           if (dialog.ShowDialog(Control.FromHandle(owner)) != DialogResult.OK)
           {
             return false;
