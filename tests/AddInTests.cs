@@ -285,14 +285,14 @@ namespace Cyvirex.Tests
         public void Export_through_the_add_in_saves_a_folder_per_relation_and_a_master_batch()
         {
             File.WriteAllText(_data.SharedLocalConfig, File.ReadAllText(_data.SharedLocalConfig).Replace("PrintExportFile", "SaveExportFile"));
+            File.WriteAllText(_data.GlobalConfigPath, File.ReadAllText(_data.GlobalConfigPath).Replace("<PathToMPrintProExport>", "<PathForSaveExportFile>" + _data.Root + "</PathForSaveExportFile><PathToMPrintProExport>"));
             StartAddIn();
-            var chosen = Path.Combine(_data.Root, "Export_all.bat");
             using (new Gui().On<RelationsView>(view =>
             {
                 EditorTests.Node(view, "Rel C").Checked = true;
                 EditorTests.Click(view, "btnExport");
                 view.Close();
-            }).On<ExportOptionsView>(options => EditorTests.Click(options, "btnOk")).ChooseFile(chosen))
+            }).On<ExportOptionsView>(options => EditorTests.Click(options, "btnOk")).OnDialog<SaveFileDialog>((dialog, form) => Gui.Field<Button>(dialog, "openSaveButton").PerformClick()))
             {
                 new MppInterfaceAction().Execute(new ActionCallingContext());
             }

@@ -44,13 +44,16 @@ namespace Cyvirex.Tests
         }
 
         /// <summary>
-        /// Types a path into an open or save file dialog and presses its OK button.
+        /// In an open or save file dialog, goes to the file's folder, then types its name and
+        /// presses OK (whatever folder the dialog remembers from earlier use).
         /// </summary>
         public Gui ChooseFile(string path)
         {
             return OnDialog<FileDialog>((dialog, form) =>
             {
-                Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                Field<ComboBox>(dialog, "fileNameComboBox").Text = System.IO.Path.GetDirectoryName(path);
+                Field<Button>(dialog, "openSaveButton").PerformClick();
+                Field<ComboBox>(dialog, "fileNameComboBox").Text = System.IO.Path.GetFileName(path);
                 Field<Button>(dialog, "openSaveButton").PerformClick();
             });
         }
