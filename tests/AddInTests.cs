@@ -29,8 +29,7 @@ namespace Cyvirex.Tests
     /// </summary>
     public class AddInTests : IDisposable
     {
-        private static readonly string MPrintPro = Path.Combine(ValidatorTests.SourceRoot(), "stubs", "MPrintPro", "MPrintPro.sh");
-        private readonly TestData _data = new TestData(MPrintPro);
+        private readonly TestData _data = new TestData(TestData.MPrintPro);
         private readonly RecordingNotifier _notifier = new RecordingNotifier();
         private readonly string _addOnFolder;
         private readonly Project _project = new Project("Example");

@@ -23,8 +23,7 @@ namespace Cyvirex.Tests
     /// </summary>
     public class EditorTests : IDisposable
     {
-        private static readonly string MPrintPro = Path.Combine(ValidatorTests.SourceRoot(), "stubs", "MPrintPro", "MPrintPro.sh");
-        private readonly TestData _data = new TestData(MPrintPro);
+        private readonly TestData _data = new TestData(TestData.MPrintPro);
         private readonly RecordingNotifier _notifier = new RecordingNotifier();
 
         public EditorTests()
@@ -73,7 +72,7 @@ namespace Cyvirex.Tests
         [Fact]
         public void A_config_breaking_its_schema_stops_the_start_with_the_paths_and_logs_why()
         {
-            File.WriteAllText(_data.SharedLocalConfig, TestData.LocalXml(_data.GlobalFolder, MPrintPro).Replace("PrintExportFile", "FaxExportFile"));
+            File.WriteAllText(_data.SharedLocalConfig, TestData.LocalXml(_data.GlobalFolder, TestData.MPrintPro).Replace("PrintExportFile", "FaxExportFile"));
 
             RunEditor(new Gui());
 
@@ -84,7 +83,7 @@ namespace Cyvirex.Tests
         [Fact]
         public void The_dialog_shows_the_nested_tree_and_restores_size_place_and_multiple_export()
         {
-            File.WriteAllText(_data.SharedLocalConfig, TestData.LocalXml(_data.GlobalFolder, MPrintPro)
+            File.WriteAllText(_data.SharedLocalConfig, TestData.LocalXml(_data.GlobalFolder, TestData.MPrintPro)
                 .Replace("<LastUsedExportMode>", "<MultipleExport>true</MultipleExport><LastUsedExportMode>")
                 .Replace("<HeightOfDialog>0", "<HeightOfDialog>480").Replace("<WidthOfDialog>0", "<WidthOfDialog>720")
                 .Replace("<X>0", "<X>30").Replace("<Y>0", "<Y>40"));
@@ -239,7 +238,7 @@ namespace Cyvirex.Tests
                 var localConfig = ServiceProvider.GetService<IConfigManager>().LocalConfig;
                 localConfig.PathToMPrintPro = Path.Combine(_data.Root, "none.exe");
                 Click(view, "btnExport");
-                localConfig.PathToMPrintPro = MPrintPro;
+                localConfig.PathToMPrintPro = TestData.MPrintPro;
                 Node(view, "Rel A").Checked = false;
                 Click(view, "btnExport");
                 view.Close();
@@ -252,14 +251,20 @@ namespace Cyvirex.Tests
             }, _notifier.Shown.Take(2));
         }
 
+        private static RelationsView ShownView(GlobalConfig loaded)
+        {
+            var view = new RelationsView();
+            view.LoadXmlData(loaded.ListOfRelations);
+            view.Show();
+            return view;
+        }
+
         [Fact]
         public void Data_gives_back_every_item_in_its_nesting_while_the_filter_hides_some()
         {
             var loaded = (GlobalConfig)new System.Xml.Serialization.XmlSerializer(typeof(GlobalConfig)).Deserialize(new StringReader(TestData.GlobalXml));
-            using (var view = new RelationsView())
+            using (var view = ShownView(loaded))
             {
-                view.LoadXmlData(loaded.ListOfRelations);
-                view.Show();
                 Control<TextBox>(view, "txtFilter").Text = "rel b";
 
                 var tree = Control<TreeViewAdv>(view, "treeView");
@@ -277,10 +282,8 @@ namespace Cyvirex.Tests
         public void A_relation_name_another_relation_has_is_refused_and_delete_needs_a_checked_item()
         {
             var loaded = (GlobalConfig)new System.Xml.Serialization.XmlSerializer(typeof(GlobalConfig)).Deserialize(new StringReader(TestData.GlobalXml));
-            using (var view = new RelationsView())
+            using (var view = ShownView(loaded))
             {
-                view.LoadXmlData(loaded.ListOfRelations);
-                view.Show();
                 Select(view, "Rel B");
                 Control<TextBox>(view, "txtRelationName").Text = "Rel A";
                 view.ValidateChildren();

@@ -30,6 +30,8 @@ namespace Cyvirex.Tests
         /// <summary>
         /// The example host's labelling schemes and import scripts.
         /// </summary>
+        public static readonly string MPrintPro = Path.Combine(ValidatorTests.SourceRoot(), "stubs", "MPrintPro", "MPrintPro.sh");
+
         public static readonly string Example = Path.Combine(ValidatorTests.SourceRoot(), "stubs", "EplanHost", "example");
 
         public string UserCopy => Path.Combine(Path.GetDirectoryName(SharedLocalConfig), Var.UserConfigsFolderName,
