@@ -114,6 +114,7 @@ namespace Cyvirex.Gui.View
       // 
       // lblGroupName
       // 
+      this.lblGroupName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.lblGroupName.AutoSize = true;
       this.lblGroupName.Location = new System.Drawing.Point(362, 43);
       this.lblGroupName.Name = "lblGroupName";
@@ -123,6 +124,7 @@ namespace Cyvirex.Gui.View
       // 
       // txtGroupName
       // 
+      this.txtGroupName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.txtGroupName.Location = new System.Drawing.Point(365, 60);
       this.txtGroupName.Name = "txtGroupName";
       this.txtGroupName.Size = new System.Drawing.Size(300, 20);
@@ -131,6 +133,7 @@ namespace Cyvirex.Gui.View
       // 
       // lblRelationName
       // 
+      this.lblRelationName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.lblRelationName.AutoSize = true;
       this.lblRelationName.Location = new System.Drawing.Point(362, 90);
       this.lblRelationName.Name = "lblRelationName";
@@ -140,6 +143,7 @@ namespace Cyvirex.Gui.View
       // 
       // txtRelationName
       // 
+      this.txtRelationName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.txtRelationName.Location = new System.Drawing.Point(365, 107);
       this.txtRelationName.Name = "txtRelationName";
       this.txtRelationName.Size = new System.Drawing.Size(300, 20);
@@ -148,6 +152,7 @@ namespace Cyvirex.Gui.View
       // 
       // lblEplanScheme
       // 
+      this.lblEplanScheme.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.lblEplanScheme.AutoSize = true;
       this.lblEplanScheme.Location = new System.Drawing.Point(362, 137);
       this.lblEplanScheme.Name = "lblEplanScheme";
@@ -157,6 +162,7 @@ namespace Cyvirex.Gui.View
       // 
       // txtEplanScheme
       // 
+      this.txtEplanScheme.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.txtEplanScheme.Location = new System.Drawing.Point(365, 154);
       this.txtEplanScheme.Name = "txtEplanScheme";
       this.txtEplanScheme.Size = new System.Drawing.Size(264, 20);
@@ -165,6 +171,7 @@ namespace Cyvirex.Gui.View
       // 
       // btnOpenScheme
       // 
+      this.btnOpenScheme.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.btnOpenScheme.Location = new System.Drawing.Point(635, 152);
       this.btnOpenScheme.Name = "btnOpenScheme";
       this.btnOpenScheme.Size = new System.Drawing.Size(30, 24);
@@ -175,6 +182,7 @@ namespace Cyvirex.Gui.View
       // 
       // lblImportScript
       // 
+      this.lblImportScript.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.lblImportScript.AutoSize = true;
       this.lblImportScript.Location = new System.Drawing.Point(362, 184);
       this.lblImportScript.Name = "lblImportScript";
@@ -184,6 +192,7 @@ namespace Cyvirex.Gui.View
       // 
       // txtImportScript
       // 
+      this.txtImportScript.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.txtImportScript.Location = new System.Drawing.Point(365, 201);
       this.txtImportScript.Name = "txtImportScript";
       this.txtImportScript.Size = new System.Drawing.Size(264, 20);
@@ -192,6 +201,7 @@ namespace Cyvirex.Gui.View
       // 
       // btnOpenScript
       // 
+      this.btnOpenScript.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.btnOpenScript.Location = new System.Drawing.Point(635, 199);
       this.btnOpenScript.Name = "btnOpenScript";
       this.btnOpenScript.Size = new System.Drawing.Size(30, 24);
@@ -202,6 +212,7 @@ namespace Cyvirex.Gui.View
       // 
       // lblLanguage
       // 
+      this.lblLanguage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.lblLanguage.AutoSize = true;
       this.lblLanguage.Location = new System.Drawing.Point(362, 231);
       this.lblLanguage.Name = "lblLanguage";
@@ -211,6 +222,7 @@ namespace Cyvirex.Gui.View
       // 
       // cmbLanguage
       // 
+      this.cmbLanguage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
       this.cmbLanguage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.cmbLanguage.Location = new System.Drawing.Point(365, 248);
       this.cmbLanguage.Name = "cmbLanguage";
