@@ -62,11 +62,11 @@ namespace Cyvirex.Tests
             SelectionSet.Current = _project;
             SelectionSet.Selected.Add(_project);
             MDPartsManagement.Parts.Add(Part("TB-100", MDPartsDatabaseItem.Enums.ProductGroup.Electrical, "0",
-                new MDAccessoryPosition { Type = MDPartsDatabaseItem.Enums.Type.AccessoryList, Name = "MK-21" },
                 new MDAccessoryPosition { Type = MDPartsDatabaseItem.Enums.Type.AccessoryListReference, AccessoryList = new MDAccessoryList
                 {
                     AccessoryListPositions = new[] { new MDAccessoryListPosition { PartNr = "MK-22" }, new MDAccessoryListPosition { PartNr = "EC-5" } }
-                } }));
+                } },
+                new MDAccessoryPosition { Type = MDPartsDatabaseItem.Enums.Type.AccessoryList, Name = "MK-21" }));
             MDPartsManagement.Parts.Add(Part("TB-200", MDPartsDatabaseItem.Enums.ProductGroup.Electrical, "0"));
             MDPartsManagement.Parts.Add(Part("MK-21", MDPartsDatabaseItem.Enums.ProductGroup.Accessories, "7"));
             MDPartsManagement.Parts.Add(Part("MK-22", MDPartsDatabaseItem.Enums.ProductGroup.Accessories, "7"));
@@ -120,6 +120,7 @@ namespace Cyvirex.Tests
             Assert.Equal(new[] { Var.Title, Var.RibbonGroupName, Var.MenuItemName, Var.ActionName, icon },
                 new[] { tab.Name, tab.CommandGroups[0].Name, command.Text, command.ActionCommandLine, command.Icon.Path });
             Assert.Equal(new int?[] { 7, null }, ServiceProvider.GetService<IConfigManager>().GlobalConfig.MarkingMaterialSubgroups);
+            Assert.Equal("Save", StringDefinitions.GuiSaveButtonLabel.Value);
 
             Eplan.EplApi.ApplicationFramework.EventHandler.Fire("Eplan.EplApi.OnMainEnd", null);
             Assert.Empty(new RibbonBar().Tabs);
@@ -236,6 +237,8 @@ namespace Cyvirex.Tests
         [Fact]
         public void The_terminal_check_passes_a_marking_accessory_on_the_main_parts_list_and_names_the_others()
         {
+            _project.Objects.Add(Terminal("X1:7", "TB-100", "MK-23"));
+            MDPartsManagement.Parts.Add(Part("MK-23", MDPartsDatabaseItem.Enums.ProductGroup.Accessories, "7"));
             StartAddIn();
             var error = new StringWriter();
             var oldError = Console.Error;
@@ -253,7 +256,8 @@ namespace Cyvirex.Tests
             {
                 StringDefinitions.EplanAddinDoErrorMessageText.Format("X1:3", "TB-100"),
                 StringDefinitions.EplanAddinDoErrorMessageText.Format("X1:4", "TB-200"),
-                StringDefinitions.EplanAddinDoErrorMessageText.Format("X1:6", "TB-999")
+                StringDefinitions.EplanAddinDoErrorMessageText.Format("X1:6", "TB-999"),
+                StringDefinitions.EplanAddinDoErrorMessageText.Format("X1:7", "TB-100")
             }, Messages());
             Assert.Contains(StringDefinitions.EplanAddinMissingPartError.Format("X1:5"), error.ToString());
             Assert.All(_project.Messages, m => Assert.Equal(IMessage.Classification.ERROR, m.GetCategory()));

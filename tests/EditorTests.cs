@@ -182,7 +182,7 @@ namespace Cyvirex.Tests
         }
 
         [Fact]
-        public void Closing_stores_multiple_export_and_asks_to_save_a_changed_tree()
+        public void Closing_stores_multiple_export_and_asks_to_save_a_tree_changed_since_the_last_save()
         {
             _notifier.Answers.Enqueue(DialogResult.Yes);
 
@@ -190,11 +190,13 @@ namespace Cyvirex.Tests
             {
                 Control<CheckBox>(view, "chkMultipleExport").Checked = true;
                 Click(view, "btnNew");
+                Click(view, "btnSave");
+                Click(view, "btnNew");
                 Click(view, "btnCancel");
             }));
 
-            Assert.Equal("question: " + StringDefinitions.GuiUserConfigurationChangedTitle + ": " + StringDefinitions.GuiUserConfigurationChangedQuestion, _notifier.Shown[0]);
-            Assert.Contains("<RelationName>" + StringDefinitions.ModelNewRelationTemplateName + "1</RelationName>", File.ReadAllText(_data.GlobalConfigPath));
+            Assert.Equal("question: " + StringDefinitions.GuiUserConfigurationChangedTitle + ": " + StringDefinitions.GuiUserConfigurationChangedQuestion, _notifier.Shown[1]);
+            Assert.Contains("<RelationName>" + StringDefinitions.ModelNewRelationTemplateName + "2</RelationName>", File.ReadAllText(_data.GlobalConfigPath));
             Assert.Contains("<MultipleExport>true</MultipleExport>", File.ReadAllText(_data.UserCopy));
         }
 
@@ -206,11 +208,13 @@ namespace Cyvirex.Tests
             RunEditor(new Gui().On<RelationsView>(view =>
             {
                 File.WriteAllText(_data.GlobalConfigPath, theirs);
+                view.Size = new Size(710, 460);
                 view.Close();
             }));
 
             Assert.Equal("question: " + StringDefinitions.GuiConfigurationChangedQuestionTitle + ": " + StringDefinitions.GuiConfigurationChangedQuestion, _notifier.Shown.Single());
             Assert.Equal(theirs, File.ReadAllText(_data.GlobalConfigPath));
+            Assert.Contains("<WidthOfDialog>710</WidthOfDialog>", File.ReadAllText(_data.UserCopy));
         }
 
         [Fact]

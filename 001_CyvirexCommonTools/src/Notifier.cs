@@ -267,7 +267,7 @@ namespace Cyvirex.Common.Tools
         public DialogResult ShowYesNo(string message, string caption, DialogResult defaultResult)
         {
             DialogResult returnValue = MessageBox.Show(message, caption, MessageBoxButtons.YesNo,
-                MessageBoxIcon.Question);
+                MessageBoxIcon.Question, defaultResult == DialogResult.No ? MessageBoxDefaultButton.Button2 : MessageBoxDefaultButton.Button1);
             return returnValue;
         }
 

@@ -543,6 +543,9 @@ namespace Cyvirex.Application
             {
                 _relationsView.SavedMessage();
                 _relationsModel.UpdateRelations();
+                // The close compares the file with the last read global config, so what was saved
+                // is read back as that config.
+                _configManager.ReadGlobalConfig();
             }
         }
 
@@ -573,9 +576,6 @@ namespace Cyvirex.Application
                             _relationsView.SavedMessage();
                         }
                     }
-                    // In this branch the method returns before the dialog's location and size are
-                    // saved.
-                    return;
                 }
             }
             else

@@ -112,6 +112,8 @@ namespace Eplan.EplAddin.RenroDex
             // Services are started here so later actions can resolve them through the service
             // provider.
             CyvirexServiceInitializer.StartServices();
+            // The checks' texts are translated to the EPLAN user's GUI language, as Startup.Run does.
+            ServiceProvider.GetService<ILocalizationManager>().CurrentUserDisplayLanguage = new ActionLauncher().GetEplanUserGuiLanguage();
             // The checks read the marking material subgroups from the global configuration.
             ServiceProvider.GetService<Cyvirex.Configuration.IConfigManager>().Initialize();
             //Ribbon Creation

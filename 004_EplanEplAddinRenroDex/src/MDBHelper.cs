@@ -74,9 +74,10 @@ namespace Eplan.EplAddin.RenroDex
                 }
                 else if (accessoryPosition.Type == MDPartsDatabaseItem.Enums.Type.AccessoryListReference)
                 {
-                    // The first list reference decides the result; positions after it are not
-                    // examined.
-                    return CheckIfAccessoryListContainsPartNumber(accessoryPosition, mdPartAccessory.PartNr);
+                    if (CheckIfAccessoryListContainsPartNumber(accessoryPosition, mdPartAccessory.PartNr))
+                    {
+                        return true;
+                    }
                 }
             }
             return false;
