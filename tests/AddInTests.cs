@@ -172,6 +172,12 @@ namespace Cyvirex.Tests
             SelectionSet.Selected.Clear();
             SelectionSet.Selected.Add(_project.Objects[2]);
             Assert.Equal(new[] { "X1:3;TB-100,EC-5" }, File.ReadAllLines(ActionLauncher().Export(relation)));
+
+            // The probe for the temp file keeps a file that is already there.
+            var existing = Path.Combine(_data.Root, "existing.csv");
+            File.WriteAllText(existing, "kept");
+            Assert.True((bool)typeof(AddInModule).Assembly.GetType("Eplan.EplAddin.RenroDex.SchemeHelper").GetMethod("CheckIfFileCanBeCreated").Invoke(null, new object[] { existing }));
+            Assert.Equal("kept", File.ReadAllText(existing));
         }
 
         [Fact]

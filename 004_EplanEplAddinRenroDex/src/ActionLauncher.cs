@@ -147,8 +147,8 @@ namespace Eplan.EplAddin.RenroDex
 					try
 					{
 						var eplanCheckFileName = CheckConfigurationFolder.GetPathToQualityCheckSchemeFile();
-						schemeHelper.SetDisableAllOtherChecksInSchemeFile(eplanCheckFileName, Var.QualityCheckSchemeName);
-						var checksImported = schemeHelper.ImportAndSetQualityCheckScheme(selectedProject, eplanCheckFileName);
+						var checksImported = schemeHelper.SetDisableAllOtherChecksInSchemeFile(eplanCheckFileName, Var.QualityCheckSchemeName)
+							&& schemeHelper.ImportAndSetQualityCheckScheme(selectedProject, eplanCheckFileName);
 						if (checksImported)
 						{
 							// Messages are cleared first so the before-count starts from an empty

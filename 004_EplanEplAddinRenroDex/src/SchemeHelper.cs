@@ -66,16 +66,18 @@ namespace Eplan.EplAddin.RenroDex
       // the best practice would be to try to precatch the exception is something bad happens
       try
       {
-        // File.Create overwrites an existing file at this path, and the File.Delete below then
-        // removes it. A probe on the path of an existing file therefore destroys that file.
-        using (File.Create(fileName))
+        // An existing file is opened for writing without truncation and kept; only a file that
+        // the probe created is deleted again.
+        var fileExisted = File.Exists(fileName);
+        using (new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write))
         {
 
         }
 
         // If the create succeeds but the delete throws, the method still returns false and leaves
         // the empty file in place.
-        File.Delete(fileName); // Delete the previously created file
+        if (!fileExisted)
+          File.Delete(fileName); // Delete the previously created file
       }
       catch (Exception)
       {
@@ -107,9 +109,9 @@ namespace Eplan.EplAddin.RenroDex
 
       bool success = false;
 
-      // The suffix test is case-sensitive and has no dot, so "a.XML" is rejected while
-      // "aXml.myxml" passes. The same test is repeated in both name readers.
-      if (!File.Exists(pathToSchemeFile) || !pathToSchemeFile.EndsWith("xml"))
+      // The suffix test ignores case and has no dot, so "a.XML" is accepted and "aXml.myxml"
+      // passes too. The same test is repeated in both name readers.
+      if (!File.Exists(pathToSchemeFile) || !pathToSchemeFile.EndsWith("xml", StringComparison.OrdinalIgnoreCase))
       {
         GenerateMessage(string.Format(StringDefinitions.EplanAddinSchemeFileNotFoundErrorMessage, pathToSchemeFile), MessageLevel.Error);
         notifier.ShowError(string.Format(StringDefinitions.EplanAddinSchemeFileNotFoundErrorMessage, pathToSchemeFile), StringDefinitions.EplanAddinDefaultMessageTitle);
@@ -164,7 +166,7 @@ namespace Eplan.EplAddin.RenroDex
     private string GetOutputFileNameFromScheme(string pathToSchemeFile)
     {
       string result = "";
-      if (File.Exists(pathToSchemeFile) && pathToSchemeFile.EndsWith("xml"))
+      if (File.Exists(pathToSchemeFile) && pathToSchemeFile.EndsWith("xml", StringComparison.OrdinalIgnoreCase))
       {
         try
         {
@@ -202,7 +204,7 @@ namespace Eplan.EplAddin.RenroDex
     internal string GetNameFromScheme(string pathToSchemeFile)
     {
       string result = "";
-      if (File.Exists(pathToSchemeFile) && pathToSchemeFile.EndsWith("xml"))
+      if (File.Exists(pathToSchemeFile) && pathToSchemeFile.EndsWith("xml", StringComparison.OrdinalIgnoreCase))
       {
         try
         {
@@ -292,11 +294,13 @@ namespace Eplan.EplAddin.RenroDex
     {
       try
       {
-        // This is a separate instance and is never disposed, so the shared field stays untouched.
+        // This is a separate instance, disposed here, so the shared field stays untouched.
         // Only the scheme named "Default" is exported.
-        ProjectSchemeSetting oSchemeSetting = new ProjectSchemeSetting();
-        oSchemeSetting.Init("XEsInspectionGui.Scheme_Verifications", proj);
-        oSchemeSetting.ExportScheme("Default", path);
+        using (ProjectSchemeSetting oSchemeSetting = new ProjectSchemeSetting())
+        {
+          oSchemeSetting.Init("XEsInspectionGui.Scheme_Verifications", proj);
+          oSchemeSetting.ExportScheme("Default", path);
+        }
         return true;
       }
       catch (Exception)
@@ -305,7 +309,7 @@ namespace Eplan.EplAddin.RenroDex
       }
     }
 
-    internal void SetDisableAllOtherChecksInSchemeFile(string path, string schemeName)
+    internal bool SetDisableAllOtherChecksInSchemeFile(string path, string schemeName)
     {
       // createNewScheme returns null for an empty name, and the next line then throws
       // NullReferenceException to the caller.
@@ -313,7 +317,7 @@ namespace Eplan.EplAddin.RenroDex
       // Only the check whose built name is "999200" is enabled; every other registered check gets
       // VerificationType 0.
       oXmlData.CAT.MOD.LEV1.LEV2.LEV3.LEV4 = disableAllButOne("999200");
-      exportToFile(path, oXmlData);
+      return exportToFile(path, oXmlData);
     }
 
     //Creates the header for a new check-scheme
@@ -450,13 +454,14 @@ namespace Eplan.EplAddin.RenroDex
         XmlWriter.Serialize(tw, oData);
         return true;
       }
-      catch (Exception)
+      catch (Exception exception)
       {
+        ServiceProvider.GetService<INotifier>().LogError(exception.Message);
       }
       finally
       {
         // The XmlTextWriter is closed first so that buffered XML is flushed before the stream is
-        // closed. Any exception is swallowed, and only the return value reports failure.
+        // closed. Any exception is logged, and the return value reports failure.
         if (tw != null)
           tw.Close();
         if (sw != null)
