@@ -82,7 +82,6 @@ namespace Cyvirex.Tests
             local.PositionOfDialog = new PositionOfDialog(12, 34);
             local.WidthOfDialog = 640;
             local.MultipleExport = true;
-            local.MultipleExportSpecified = true;
             Assert.True(configManager.WriteLocalConfig(local));
 
             var global = configManager.GlobalConfig;

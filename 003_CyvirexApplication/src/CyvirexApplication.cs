@@ -557,7 +557,6 @@ namespace Cyvirex.Application
         {
            LocalConfig localConfig = _configManager.ReadLocalConfig();
             localConfig.MultipleExport = _relationsView.GetMultipleExport();
-            localConfig.MultipleExportSpecified = true;
             _configManager.WriteLocalConfig(localConfig);
             var globalXmlTreeStructure = _configManager.ReadGlobalConfig().ListOfRelations;
             var guiXmlTreeStructure = _relationsView.Data;

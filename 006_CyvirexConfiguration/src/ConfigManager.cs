@@ -369,14 +369,18 @@ namespace Cyvirex.Configuration
             }
 
             string validationMessage;
-            if (
-                !GlobalConfigValidator.Validate(
-                    _pathToGlobalConfig,
-                    out validationMessage,
-                    new XmlTextReader(resource)))
+            using (resource)
+            using (var schemaReader = new XmlTextReader(resource))
             {
-                XmlValidationData.Add(XmlValidationMessage.MessageType.Error, validationMessage);
-                return false;
+                if (
+                    !GlobalConfigValidator.Validate(
+                        _pathToGlobalConfig,
+                        out validationMessage,
+                        schemaReader))
+                {
+                    XmlValidationData.Add(XmlValidationMessage.MessageType.Error, validationMessage);
+                    return false;
+                }
             }
 
             return true;
@@ -398,14 +402,18 @@ namespace Cyvirex.Configuration
             }
 
             string validationMessage;
-            if (
-                !GlobalConfigValidator.Validate(
-                    _pathToLocalConfig,
-                    out validationMessage,
-                    new XmlTextReader(resource)))
+            using (resource)
+            using (var schemaReader = new XmlTextReader(resource))
             {
-                XmlValidationData.Add(XmlValidationMessage.MessageType.Error, validationMessage);
-                return false;
+                if (
+                    !GlobalConfigValidator.Validate(
+                        _pathToLocalConfig,
+                        out validationMessage,
+                        schemaReader))
+                {
+                    XmlValidationData.Add(XmlValidationMessage.MessageType.Error, validationMessage);
+                    return false;
+                }
             }
 
             return true;

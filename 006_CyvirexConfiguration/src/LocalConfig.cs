@@ -13,11 +13,17 @@ namespace Cyvirex.Configuration
 
         public string PathToMPrintPro { get; set; }
 
-        public bool MultipleExport { get; set; }
+        private bool _multipleExport;
+
+        public bool MultipleExport
+        {
+            get { return _multipleExport; }
+            set { _multipleExport = value; MultipleExportSpecified = true; }
+        }
 
         /// <summary>
         /// XmlSerializer convention: when false, MultipleExport is treated as absent and not
-        /// written; reading a file that has the element sets it.
+        /// written; setting MultipleExport, or reading a file that has the element, sets it.
         /// </summary>
         [XmlIgnore]
         public bool MultipleExportSpecified { get; set; }

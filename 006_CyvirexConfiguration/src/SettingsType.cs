@@ -262,6 +262,7 @@ namespace Cyvirex.Configuration
     {
 
         //  <xs:attribute name="val" type="xs:string" use="required" />
+        [XmlAttribute("val")]
         public string Val { get; set; }
     }
     
