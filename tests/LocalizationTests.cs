@@ -32,7 +32,7 @@ namespace Cyvirex.Tests
             Assert.Empty(definitions.Except(ids));
             var appended = XDocument.Load(_data.TranslationsPath).Root.Elements("localizedString")
                 .Single(e => (string)e.Attribute("id") == StringDefinitions.GuiCancelButtonLabel.Id);
-            Assert.Equal("*Cancel", (string)appended.Attribute("en_US"));
+            Assert.Equal("Cancel", (string)appended.Attribute("en_US"));
         }
 
         [Fact]

@@ -68,8 +68,7 @@ namespace Cyvirex.Application.Localization
             var stringDefinitionType = typeof(StringDefinitions);
             foreach (var fieldInfo in stringDefinitionType.GetFields())
             {
-                // val.Value goes through the localization manager, so an appended default is the
-                // current translation, or "*" plus the default when the id has no translation.
+                // The appended en_US text is the definition's default, without the "*" mark.
                 var val = fieldInfo.GetValue(null) as ResourceString;
                 if (val != null && allKeys.All(k => k != val.Id))
                 {
@@ -80,7 +79,7 @@ namespace Cyvirex.Application.Localization
                     element.SetAttributeNode(idAttribute);
 
                     var enAttribute = translationsXml.CreateAttribute(DefaultTranslationsLanguage);
-                    enAttribute.Value = val.Value;
+                    enAttribute.Value = val.DefaultValue;
                     element.SetAttributeNode(enAttribute);
 
                     translationsXml.DocumentElement.AppendChild(element);
@@ -124,14 +123,12 @@ namespace Cyvirex.Application.Localization
 
                             if (xmlNode.Attributes[CurrentUserDisplayLanguage] != null)
                             {
-                                // Dictionary.Add throws on a duplicate id. ArgumentException is
-                                // not caught here, so two elements with the same id make the
-                                // setter throw.
-                                _translations.Add(xmlNode.Attributes["id"].Value, xmlNode.Attributes[CurrentUserDisplayLanguage].Value);
+                                // A later element with the same id replaces the earlier text.
+                                _translations[xmlNode.Attributes["id"].Value] = xmlNode.Attributes[CurrentUserDisplayLanguage].Value;
                             }
                             else if (xmlNode.Attributes[DefaultTranslationsLanguage] != null)
                             {
-                                _translations.Add(xmlNode.Attributes["id"].Value, xmlNode.Attributes[DefaultTranslationsLanguage].Value);
+                                _translations[xmlNode.Attributes["id"].Value] = xmlNode.Attributes[DefaultTranslationsLanguage].Value;
                             }
                         }
                     }

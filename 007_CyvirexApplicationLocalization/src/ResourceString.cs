@@ -8,6 +8,11 @@ namespace Cyvirex.Application.Localization
 
         public string Id { get; private set; }
 
+        /// <summary>
+        /// The untranslated default text, without the "*" mark.
+        /// </summary>
+        internal string DefaultValue => _value;
+
         public string Value
         {
             get
