@@ -182,7 +182,7 @@ namespace Cyvirex.Application
                 if (string.IsNullOrEmpty(exportedFileName))
                 {
                     _notifier.LogError(StringDefinitions.LogLabelingGenerationFailed);
-                    _eplanCyvirexAddIn.Progress(beginPart: 0, actionText: "", endPart: true, dispose: true);
+                    _eplanCyvirexAddIn.Progress(beginPart: 0, actionText: "");
                     continue;
                 }
                 _notifier.LogInfo(StringDefinitions.LogLabelingGeneratedFile + exportedFileName);
