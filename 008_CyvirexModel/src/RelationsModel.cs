@@ -50,9 +50,8 @@ namespace Cyvirex.Model
     {
       if (item != null)
       {
-        // First throws when nothing matches, so the null check below never gets a null. Matching
-        // ignores case.
-        var relation = Items.First(el => el.RelationName.Equals(item.RelationName, StringComparison.OrdinalIgnoreCase));
+        // Null when nothing matches. Matching is case-sensitive, as names are unique in Create.
+        var relation = Items.FirstOrDefault(el => el.RelationName.Equals(item.RelationName, StringComparison.Ordinal));
         if (relation != null)
         {
           Items.Remove(relation);
@@ -64,7 +63,7 @@ namespace Cyvirex.Model
 
     /// <summary>
     /// Picks the first unused name from the template base, trying suffix 1 then counting up.
-    /// Comparison is case-sensitive, unlike Delete.
+    /// Comparison is case-sensitive, as in Delete.
     /// </summary>
     public IRelationItem Create(string lang)
     {
