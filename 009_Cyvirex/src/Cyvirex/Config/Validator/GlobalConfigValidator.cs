@@ -65,7 +65,11 @@ namespace Cyvirex.Config.Validator
             // or the stream comes back null.
             XmlReader xslt = new XmlTextReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("Cyvirex.Config.Validator.Resources.schema_transform.xslt"));
             System.Xml.Xsl.XslCompiledTransform xslTransformer = new System.Xml.Xsl.XslCompiledTransform();
-            xslTransformer.Load(xslt);
+            // Closing the reader also closes the resource stream it reads.
+            using (xslt)
+            {
+                xslTransformer.Load(xslt);
+            }
 
             using (var memoryStream = new MemoryStream())
             {
