@@ -369,7 +369,7 @@ namespace Cyvirex.Configuration
             }
 
             string validationMessage;
-            using (resource)
+            // Closing the reader also closes the resource stream it reads.
             using (var schemaReader = new XmlTextReader(resource))
             {
                 if (
@@ -402,7 +402,7 @@ namespace Cyvirex.Configuration
             }
 
             string validationMessage;
-            using (resource)
+            // Closing the reader also closes the resource stream it reads.
             using (var schemaReader = new XmlTextReader(resource))
             {
                 if (
