@@ -260,15 +260,13 @@ namespace Cyvirex.Common.Tools
         /// </summary>
         public DialogResult ShowOkCancel(string message, string caption, DialogResult defaultResult)
         {
-            DialogResult returnValue = MessageBox.Show(message, caption, MessageBoxButtons.OKCancel);
-            return returnValue;
+            return MessageBox.Show(message, caption, MessageBoxButtons.OKCancel);
         }
 
         public DialogResult ShowYesNo(string message, string caption, DialogResult defaultResult)
         {
-            DialogResult returnValue = MessageBox.Show(message, caption, MessageBoxButtons.YesNo,
+            return MessageBox.Show(message, caption, MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question, defaultResult == DialogResult.No ? MessageBoxDefaultButton.Button2 : MessageBoxDefaultButton.Button1);
-            return returnValue;
         }
 
         /// <summary>
@@ -748,8 +746,7 @@ namespace Cyvirex.Common.Tools
         {
             if(e != null)
             {
-                var message = e.Message;
-                return message;
+                return e.Message;
             }
             return string.Empty;
         }

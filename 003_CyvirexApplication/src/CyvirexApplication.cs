@@ -236,9 +236,7 @@ namespace Cyvirex.Application
             }
             // The -p flag is added only in OpenExportFile mode. The other modes add nothing.
             string preview = exportOptions == ExportOptions.OpenExportFile ? "-p" : "";
-            string parameters = string.Format(@" ""{0}"" {1} -ImportFilter:""{2}"" ", labelingFile, preview, scriptFile);
-
-           return parameters;
+            return string.Format(@" ""{0}"" {1} -ImportFilter:""{2}"" ", labelingFile, preview, scriptFile);
         }
 
         private void SaveExportFile(Dictionary<IRelationItem, string> filesToProceed)

@@ -62,13 +62,10 @@ namespace Eplan.EplAddin.RenroDex
 				// current project itself; otherwise the per-object export path is used.
 				onlyOneObjectSelected = eplanSelection.Selection.FirstOrDefault() == selectedProject;
 			}
-			var storableObjects = new List<Eplan.EplApi.DataModel.StorableObject>();
-			{
-				// Recursive selection comes first; top-level selected objects not already in it
-				// are appended, so no object is passed twice.
-				storableObjects = eplanSelection.SelectionRecursive.ToList();
-				storableObjects.AddRange(eplanSelection.Selection.Except(storableObjects));
-			}
+			// Recursive selection comes first; top-level selected objects not already in it are
+			// appended, so no object is passed twice.
+			var storableObjects = eplanSelection.SelectionRecursive.ToList();
+			storableObjects.AddRange(eplanSelection.Selection.Except(storableObjects));
 			var scheme = "";
 			var fileName = "";
 			// The relation item stores the scheme with path variables; they must be resolved
@@ -208,12 +205,10 @@ namespace Eplan.EplAddin.RenroDex
 
 		public string GetEplanUserGuiLanguage()
 		{
-			var result = "";
 			using (var settings = new Eplan.EplApi.Base.Settings())
 			{
-				result = settings.GetStringSetting("USER.SYSTEM.GUI.LANGUAGE", 0);
+				return settings.GetStringSetting("USER.SYSTEM.GUI.LANGUAGE", 0);
 			}
-			return result;
 		}
 
 		public string GetEplanProjectName()
@@ -225,15 +220,13 @@ namespace Eplan.EplAddin.RenroDex
 
 		public string ChangePathToVariable(string path)
 		{
-			var result = Eplan.EplApi.Base.PathMap.ReSubstitutePathForDisplay(path);
-			return result;
+			return Eplan.EplApi.Base.PathMap.ReSubstitutePathForDisplay(path);
 		}
 		public string ChangeVariableToPath(string path)
 		{
 			if (path != null && path.Length > 0)
 			{
-				string result = Eplan.EplApi.Base.PathMap.SubstitutePath(path);
-				return result;
+				return Eplan.EplApi.Base.PathMap.SubstitutePath(path);
 			}
 			return "";
 		}
@@ -289,14 +282,12 @@ namespace Eplan.EplAddin.RenroDex
 
 		public static string GetProjectDisplayedLanguages()
 		{
-			var result = "";
 			var eplanSelection = new SelectionSet();
 			Eplan.EplApi.DataModel.Project selectedProject = eplanSelection.GetCurrentProject(false);
 			using (var settings = new Eplan.EplApi.DataModel.ProjectSettings(selectedProject))
 			{
-				result = settings.GetStringSetting("TRANSLATEGUI.TRANSLATE_LANGUAGES", 0);
+				return settings.GetStringSetting("TRANSLATEGUI.TRANSLATE_LANGUAGES", 0);
 			}
-			return result;
 		}
 	}
 }

@@ -79,8 +79,7 @@ namespace Eplan.EplAddin.RenroDex
                 return null;
             }
 
-            var pathToDllFolder = Path.GetDirectoryName(addonPathSetting.GetStringSetting(AddonSetting, 0));
-            return pathToDllFolder;
+            return Path.GetDirectoryName(addonPathSetting.GetStringSetting(AddonSetting, 0));
         }
 
         public bool OnRegister(ref bool bLoadOnStart)

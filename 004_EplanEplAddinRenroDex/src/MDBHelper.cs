@@ -114,16 +114,11 @@ namespace Eplan.EplAddin.RenroDex
         public bool CheckIfFileExistInMDBDatabase(string partNr)
         {
             // Assumes the database is open; a null connection throws here.
-            var returnValue = false;
             using (var propList = new MDPartsDatabaseItemPropertyList())
             {
                 propList.ARTICLE_PARTNR = partNr;
-                if (_MdB.GetParts(propList).Length > 0)
-                {
-                    returnValue = true;
-                }
+                return _MdB.GetParts(propList).Length > 0;
             }
-            return returnValue;
         }
 
         /// <summary>

@@ -83,8 +83,7 @@ namespace Eplan.EplAddin.RenroDex
 
         public override string GetMessageText()
         {
-            var message = StringDefinitions.EplanAddinVerificationMessage;
-            return message;
+            return StringDefinitions.EplanAddinVerificationMessage;
         }
 
         public override void DoHelp()

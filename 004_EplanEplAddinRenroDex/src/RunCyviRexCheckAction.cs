@@ -15,8 +15,7 @@ namespace Eplan.EplAddin.RenroDex
         public bool Execute(ActionCallingContext ctx)
         {
             var actionLauncher = new Eplan.EplAddin.RenroDex.ActionLauncher();
-            var verificationResult = actionLauncher.VerifyProject();
-            return verificationResult;
+            return actionLauncher.VerifyProject();
         }
 
         public bool OnRegister(ref string Name, ref int Ordinal)

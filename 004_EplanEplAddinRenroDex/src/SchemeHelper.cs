@@ -56,8 +56,7 @@ namespace Eplan.EplAddin.RenroDex
       char[] invalidChars = Path.GetInvalidFileNameChars();
       // Invalid characters are removed, not replaced. For example "A:B?.xml" becomes "AB.xml", and
       // a name made only of invalid characters becomes empty.
-      string name = new string(fileName.Where(x => !invalidChars.Contains(x)).ToArray());
-      return name;
+      return new string(fileName.Where(x => !invalidChars.Contains(x)).ToArray());
     }
 
     public static bool CheckIfFileCanBeCreated(string fileName)
