@@ -408,18 +408,18 @@ namespace Cyvirex.Application
                 {
                     string relationPathName = PathTool.RemoveIllegalCharactersFromString(item.Key.RelationName);
                     var n = 1;
-                    var i = relationPathName;
+                    var relationFolderName = relationPathName;
                     // Keeps folder names unique after illegal characters are stripped. If the name
                     // is taken, a counter is appended starting at 1, so a second "A" becomes "A1"
                     // and a third becomes "A2".
-                    while (proceedRelations.Contains(i))
+                    while (proceedRelations.Contains(relationFolderName))
                     {
-                        i = relationPathName + n;
+                        relationFolderName = relationPathName + n;
                         n++;
                     }
-                    proceedRelations.Add(i);
-                    string batchNameWithoutExtension = @"Export_" + i;
-                    string currentRelationFolder = Path.Combine(currentExportFolder, i);
+                    proceedRelations.Add(relationFolderName);
+                    string batchNameWithoutExtension = @"Export_" + relationFolderName;
+                    string currentRelationFolder = Path.Combine(currentExportFolder, relationFolderName);
                     string labelingFileName = Path.GetFileName(item.Value);
                     string scriptFileName = Path.GetFileName(item.Key.ImportScript);
 

@@ -449,8 +449,8 @@ namespace Eplan.EplAddin.RenroDex
         tw.Indentation = 1;
         // Each indent level is one tab character.
         tw.IndentChar = '\x0009';
-        XmlSerializer XmlWriter = new XmlSerializer(typeof(SettingsType));
-        XmlWriter.Serialize(tw, oData);
+        XmlSerializer serializer = new XmlSerializer(typeof(SettingsType));
+        serializer.Serialize(tw, oData);
         return true;
       }
       catch (Exception exception)

@@ -36,7 +36,7 @@ namespace Cyvirex.Configuration
         /// Validates the written file against the local schema and returns false on schema or IO
         /// failure.
         /// </summary>
-        bool WriteLocalConfig(LocalConfig globalConfig);
+        bool WriteLocalConfig(LocalConfig localConfig);
 
         string GetPathToCurrentLocalConfig();
 

@@ -19,7 +19,7 @@ namespace Cyvirex.Application.Localization
 
         private string _currentUserDisplayLanguage;
 
-        private readonly string _mainUserAppAppDataFolder;
+        private readonly string _mainUserAppDataFolder;
 
         public string CurrentUserDisplayLanguage
         {
@@ -43,7 +43,7 @@ namespace Cyvirex.Application.Localization
             // underscores, so "de-DE" becomes "de_DE".
             _currentUserDisplayLanguage = CultureInfo.CurrentCulture.Name.Replace('-', '_');
 
-            _mainUserAppAppDataFolder = mainUserAppDataFolder;
+            _mainUserAppDataFolder = mainUserAppDataFolder;
         }
 
         public string GetTranslation(string resourceStringId)
@@ -97,7 +97,7 @@ namespace Cyvirex.Application.Localization
 
             try
             {
-                var translationsFilePath = CheckConfigurationFolder.GetPathToTranslationsFile(_mainUserAppAppDataFolder);
+                var translationsFilePath = CheckConfigurationFolder.GetPathToTranslationsFile(_mainUserAppDataFolder);
 
                 if (!File.Exists(translationsFilePath))
                 {

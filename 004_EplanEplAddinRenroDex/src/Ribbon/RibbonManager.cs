@@ -74,10 +74,10 @@ namespace Eplan.EplAddin.RenroDex.Ribbon
                       ribbonBar.Tabs.FirstOrDefault(tabs => tabs.Name.Equals(RailDesignerAddonTitle));
             if (tab != null)
             {
-                var commondGroup = tab.CommandGroups;
-                if (commondGroup != null)
+                var commandGroups = tab.CommandGroups;
+                if (commandGroups != null)
                 {
-                    foreach (var ribbonCommandGroup in commondGroup)
+                    foreach (var ribbonCommandGroup in commandGroups)
                     {
                         if (!ribbonCommandGroup.Name.Equals(_group)) continue;
                         var commands = ribbonCommandGroup.GetCommands(false);
