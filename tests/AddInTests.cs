@@ -24,8 +24,8 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// J7 through the add-in, and J8 to J12: the add-in's classes on the EPLAN API stand-in, the
-    /// test doing the host's part (settings, a project, parts).
+    /// The add-in's classes on the EPLAN API stand-in, the test doing the host's part (settings,
+    /// a project, parts).
     /// </summary>
     public class AddInTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// J2, the library side: ConfigManager reads the local and global configs and writes them back
+    /// The start, the library side: ConfigManager reads the local and global configs and writes them back
     /// through the embedded schemas.
     /// </summary>
     public class ConfigManagerTests : IDisposable

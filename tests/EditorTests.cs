@@ -18,7 +18,7 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// J2 to J7: the standalone relations editor, started through its own Main with the built-in
+    /// The standalone relations editor, started through its own Main with the built-in
     /// mock add-in, its dialog driven by steps; then the rules of the dialog.
     /// </summary>
     public class EditorTests : IDisposable

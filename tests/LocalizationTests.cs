@@ -9,7 +9,7 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// J2: the user's GUI language selects the translations, and missing ids are appended.
+    /// The user's GUI language selects the translations, and missing ids are appended.
     /// </summary>
     public class LocalizationTests : IDisposable
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// J2: logging starts on the data folder's log file.
+    /// Logging starts on the data folder's log file.
     /// </summary>
     public class NotifierTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// J5, the model side: RelationsModel writes the relations into the global config.
+    /// Saving, the model side: RelationsModel writes the relations into the global config.
     /// </summary>
     public class RelationsModelTests : IDisposable
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// J1: the configuration validator program, run through its own Main.
+    /// The configuration validator program, run through its own Main.
     /// </summary>
     public class ValidatorTests : IDisposable
     {
