@@ -38,7 +38,7 @@ namespace Cyvirex.Tests
         [Fact]
         public void The_shipped_translations_give_every_text_without_the_untranslated_mark()
         {
-            File.Copy(Path.Combine(ValidatorTests.SourceRoot(), "007_CyvirexApplicationLocalization", "data", "translations.xml"), _data.TranslationsPath, true);
+            File.Copy(Path.Combine(ValidatorTests.SourceRoot(), "Cyvirex.Application.Localization", "data", "translations.xml"), _data.TranslationsPath, true);
             ServiceProvider.GetService<ILocalizationManager>().CurrentUserDisplayLanguage = "en_US";
 
             foreach (var field in typeof(StringDefinitions).GetFields())

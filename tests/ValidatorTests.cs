@@ -11,7 +11,7 @@ namespace Cyvirex.Tests
     public class ValidatorTests : IDisposable
     {
         private readonly TestData _data = new TestData();
-        private static readonly string Schema1 = Path.Combine(SourceRoot(), "006_CyvirexConfiguration", "src", "schema1.xsd");
+        private static readonly string Schema1 = Path.Combine(SourceRoot(), "Cyvirex.Configuration", "src", "schema1.xsd");
 
         internal static string SourceRoot()
         {
