@@ -448,7 +448,7 @@ namespace Eplan.EplAddin.RenroDex
         tw.Formatting = System.Xml.Formatting.Indented;
         tw.Indentation = 1;
         // Each indent level is one tab character.
-        tw.IndentChar = '\x0009';
+        tw.IndentChar = '\t';
         XmlSerializer serializer = new XmlSerializer(typeof(SettingsType));
         serializer.Serialize(tw, oData);
         return true;
