@@ -10,8 +10,8 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// The start, the library side: ConfigManager reads the local and global configs and writes them back
-    /// through the embedded schemas.
+    /// The start, the library side: ConfigManager reads the local and global configs and writes
+    /// them back through the embedded schemas.
     /// </summary>
     public class ConfigManagerTests : IDisposable
     {

@@ -18,8 +18,8 @@ using Xunit;
 namespace Cyvirex.Tests
 {
     /// <summary>
-    /// The standalone relations editor, started through its own Main with the built-in
-    /// mock add-in, its dialog driven by steps; then the rules of the dialog.
+    /// The standalone relations editor, started through its own Main with the built-in mock add-in,
+    /// its dialog driven by steps; then the rules of the dialog.
     /// </summary>
     public class EditorTests : IDisposable
     {

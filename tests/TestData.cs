@@ -27,11 +27,11 @@ namespace Cyvirex.Tests
         public string SharedLocalConfig => CheckConfigurationFolder.GetPathToLocalConfig(DataFolder);
         public string GlobalConfigPath => Path.Combine(GlobalFolder, Var.GlobalConfigName);
         public string TranslationsPath => CheckConfigurationFolder.GetPathToTranslationsFile(DataFolder);
+        public static readonly string MPrintPro = Path.Combine(ValidatorTests.SourceRoot(), "stubs", "MPrintPro", "MPrintPro.sh");
+
         /// <summary>
         /// The example host's labelling schemes and import scripts.
         /// </summary>
-        public static readonly string MPrintPro = Path.Combine(ValidatorTests.SourceRoot(), "stubs", "MPrintPro", "MPrintPro.sh");
-
         public static readonly string Example = Path.Combine(ValidatorTests.SourceRoot(), "stubs", "EplanHost", "example");
 
         public string UserCopy => Path.Combine(Path.GetDirectoryName(SharedLocalConfig), Var.UserConfigsFolderName,
